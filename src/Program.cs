@@ -56,9 +56,7 @@ namespace Binning
 						Version assemblyInDiskVersion = assemblyInDiskName.Version;
 						AssemblyName newAssemblyName = AssemblyName.GetAssemblyName(newFilePath);
 						Version newAssemblyVersion = newAssemblyName.Version;
-						// Only Build and Revision are compared, so a copy that differs in Major or
-						// Minor alone is kept and the extracted file is deleted.
-						if (assemblyInDiskVersion.Build != newAssemblyVersion.Build || assemblyInDiskVersion.Revision != newAssemblyVersion.Revision)
+						if (assemblyInDiskVersion != newAssemblyVersion)
 						{
 							File.Delete(fullFilePath);
 							File.Move(newFilePath, fullFilePath);
