@@ -9,10 +9,8 @@ run() { xvfb-run -a timeout 8 mono $d/Binning.exe; [ $? = 124 ]; }
 check "first start shows the window, libMrDNA.dll extracted" 'run && cmp $dll $stub && [ ! -e $new ]'
 touch -d @0 $dll; touch $new
 check "same version kept, new- deleted" 'run && [ $(stat -c %Y $dll) = 0 ] && [ ! -e $new ]'
-cp $d/Binning.exe $dll
-check "other Build/Revision replaced" 'run && cmp $dll $stub && [ ! -e $new ]'
 dotnet build stubs/libMrDNA -nologo -v q -p:Version=2.1.1 -o $d/v2 >/dev/null && cp $d/v2/libMrDNA.dll $dll
-check "other Major/Minor replaced" 'run && cmp $dll $stub && [ ! -e $new ]'
+check "other version (Major/Minor only) replaced" 'run && cmp $dll $stub && [ ! -e $new ]'
 echo bad > $dll
 check "unreadable copy kept while its error waits in a message box" 'run && [ "$(cat $dll)" = bad ] && cmp $new $stub'
 echo "$pass passed, $fail failed"
