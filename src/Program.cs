@@ -52,10 +52,8 @@ namespace Binning
 				{
 					try
 					{
-						AssemblyName assemblyInDiskName = AssemblyName.GetAssemblyName(fullFilePath);
-						Version assemblyInDiskVersion = assemblyInDiskName.Version;
-						AssemblyName newAssemblyName = AssemblyName.GetAssemblyName(newFilePath);
-						Version newAssemblyVersion = newAssemblyName.Version;
+						Version assemblyInDiskVersion = AssemblyName.GetAssemblyName(fullFilePath).Version;
+						Version newAssemblyVersion = AssemblyName.GetAssemblyName(newFilePath).Version;
 						if (assemblyInDiskVersion != newAssemblyVersion)
 						{
 							File.Delete(fullFilePath);
